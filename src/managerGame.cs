@@ -69,7 +69,6 @@ public class managerGame : MonoBehaviour {
 	public scrBarItems BarItems;
 
 	private GameObject gamePanelGo;
-	private bool isQuestShown;
 	private GraphicRaycaster gr;
 
 	void Awake () {
@@ -80,10 +79,9 @@ public class managerGame : MonoBehaviour {
 	void Update () {
 		Wall.setCharsWall (dbGame.ChangeName, WallInterface);
 		BarItems.Tutor3Eneble (Tutorial_3);
-		if (QuestPanel.gameObject.activeSelf && !isQuestShown) {
+		if (QuestPanel.gameObject.activeSelf) {
 			UpdQuests ();
 		}
-		isQuestShown = QuestPanel.gameObject.activeSelf;
 		if (Input.GetMouseButtonDown (0)) {
 			PointerEventData ped = new PointerEventData (null);
 			ped.position = Input.mousePosition;
@@ -97,12 +95,13 @@ public class managerGame : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A cleared quest is Completed; the first quest and one after a cleared quest are Open.
+	/// Refilled each frame while the quest panel shows. A cleared quest is Completed; the first quest and one after a quest that was ever won
+	/// (MissionClose_N, which the battle also writes for the tutorial) are Open.
 	/// </summary>
 	void UpdQuests () {
 		for (int i = 0; i < QuestPanel.Missions.Length && i < Quests.Count; i++) {
 			dataQuest q = Quests [i];
-			string state = q.isClear ? "Completed" : (i == 0 || Quests [i - 1].isClear) ? "Open" : "Close";
+			string state = q.isClear ? "Completed" : (i == 0 || PlayerPrefs.GetInt ("MissionClose_" + (i - 1), 0) == 1) ? "Open" : "Close";
 			QuestPanel.Missions [i].GetComponent<scrQuestPlashka> ().UpdQuestPlashka (state, q.Name, q.nameLocation, q.nameEnemy, q.money, q.level, i);
 		}
 	}

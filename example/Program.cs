@@ -62,7 +62,7 @@ static class Program
 		managerGame m = scene.Manager;
 		Say ("== Labels (Russian)");
 		foreach (MonoBehaviour panel in scene.Labelled) {
-			Text label = panel.GetComponentsInChildren ().FirstOrDefault (t => t.text != "");
+			Text label = Scene.Texts (panel).FirstOrDefault (t => t.text != "");
 			Say ("  " + panel.GetType ().Name + ": " + label?.name + " = " + label?.text);
 		}
 
@@ -178,22 +178,7 @@ static class Program
 		scene = Scene.Build ("Eng");
 		scene.Frame ();
 		foreach (MonoBehaviour panel in scene.Labelled.Take (4))
-			Say ("  " + panel.GetType ().Name + ": " + string.Join (", ", panel.GetComponentsInChildren ().Select (t => t.text).Where (t => t != "").Take (3)));
+			Say ("  " + panel.GetType ().Name + ": " + string.Join (", ", Scene.Texts (panel).Select (t => t.text).Where (t => t != "").Take (3)));
 		Say ("engine errors: " + Host.Errors);
-	}
-
-	static Text[] GetComponentsInChildren (this Component c)
-	{
-		var list = new System.Collections.Generic.List<GameObject> ();
-		Walk (c.transform, list);
-		return list.Select (g => g.GetComponent<Text> ()).Where (t => t != null).ToArray ();
-	}
-
-	static void Walk (Transform t, System.Collections.Generic.List<GameObject> list)
-	{
-		foreach (Transform ch in t) {
-			list.Add (ch.gameObject);
-			Walk (ch, list);
-		}
 	}
 }

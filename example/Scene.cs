@@ -328,6 +328,17 @@ public class Scene
 		Frame ();
 	}
 
+	/// <summary>The labels beneath a component's object.</summary>
+	public static List<Text> Texts (Component c)
+	{
+		var list = new List<Text> ();
+		foreach (Transform child in c.transform) {
+			if (child.GetComponent<Text> () != null) list.Add (child.GetComponent<Text> ());
+			list.AddRange (Texts (child));
+		}
+		return list;
+	}
+
 	public static Vector3 PointOf (GameObject figure, string name)
 	{
 		return figure.transform.Find (name).position;

@@ -6,10 +6,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-	public enum PurchaseFailureReason { PurchasingUnavailable, ProductUnavailable, PaymentDeclined, UserCancelled, Unknown }
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum ProductType { Consumable }
+	public enum InitializationFailureReason { PurchasingUnavailable }
+	public enum PurchaseFailureReason { PaymentDeclined }
+	public enum PurchaseProcessingResult { Complete }
 
 	public static class AppleAppStore { public const string Name = "AppleAppStore"; }
 	public static class GooglePlay { public const string Name = "GooglePlay"; }
@@ -40,12 +40,12 @@ namespace UnityEngine.Purchasing
 		public ConfigurationBuilder AddProduct (string id, ProductType type, IDs storeIDs)
 		{
 			// No store runs here, so the product keeps its own id as the store's.
-			products.Add (new Product { definition = new ProductDefinition { id = id, storeSpecificId = id, type = type } });
+			products.Add (new Product { definition = new ProductDefinition { id = id, storeSpecificId = id } });
 			return this;
 		}
 	}
 
-	public class ProductDefinition { public string id, storeSpecificId; public ProductType type; }
+	public class ProductDefinition { public string id, storeSpecificId; }
 
 	public class ProductMetadata
 	{

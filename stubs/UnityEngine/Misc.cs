@@ -38,7 +38,7 @@ namespace UnityEngine
 		public static void LogError (object message) { Console.Error.WriteLine ("ERROR: " + message); }
 	}
 
-	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, LinuxPlayer }
 
 	public static class Application
 	{

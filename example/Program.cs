@@ -63,7 +63,7 @@ static class Program
 		Say ("== Labels (Russian)");
 		foreach (MonoBehaviour panel in scene.Labelled) {
 			Text label = Scene.Texts (panel).FirstOrDefault (t => t.text != "");
-			Say ("  " + panel.GetType ().Name + ": " + label?.name + " = " + label?.text);
+			if (label != null) Say ("  " + panel.GetType ().Name + ": " + label.name + " = " + label.text);
 		}
 
 		Say ("== Bar and wall");

@@ -95,8 +95,9 @@ public class managerGame : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Refilled each frame while the quest panel shows. A cleared quest is Completed; the first quest and one after a quest that was ever won
-	/// (MissionClose_N, which the battle also writes for the tutorial) are Open.
+	/// Refilled each frame while the quest panel shows. A cleared quest is Completed; the first
+	/// quest and one after a quest that was ever won (MissionClose_N, which the battle also writes
+	/// for the tutorial) are Open.
 	/// </summary>
 	void UpdQuests () {
 		for (int i = 0; i < QuestPanel.Missions.Length && i < Quests.Count; i++) {

@@ -559,8 +559,12 @@ public class GameTests
 		line.LineJoins = UILineRendererOld.JoinType.Round;
 		Assert.Equal (8 + 36, Line (line, new Vector2 (0, 0), new Vector2 (10, 0), new Vector2 (10, 10)).Count);
 
-		line.LineJoins = UILineRendererOld.JoinType.Miter;
 		line.LineCaps = true;
+		v = Line (line, new Vector2 (0, 0), new Vector2 (10, 0), new Vector2 (10, 10));
+		Assert.Equal (4 * 4 + 3 * 36, v.Count);
+		Assert.All (v.Skip (40).Take (36), p => Assert.True ((p - new Vector2 (10, 0)).magnitude < 1.5f, p.ToString ()));
+
+		line.LineJoins = UILineRendererOld.JoinType.Miter;
 		v = Line (line, new Vector2 (0, 0), new Vector2 (10, 0));
 		Assert.Equal (12, v.Count);
 		Near (new Vector2 (-1, -1), v [0]);

@@ -307,8 +307,8 @@ namespace UnityEngine.UI.Extensions
                     if (joinType == JoinType.Round)
                     {
                         // This is the centre of the round fan, scaled and offset the same way as
-                        // the segment ends.
-                        var lastEnd = new Vector2((pointsToDraw[i + 1].x * sizeX) + offsetX, (pointsToDraw[i + 1].y * sizeY) + offsetY);
+                        // the segment ends. A start cap shifts the segments by one against the points.
+                        var lastEnd = new Vector2((pointsToDraw[LineCaps ? i : i + 1].x * sizeX) + offsetX, (pointsToDraw[LineCaps ? i : i + 1].y * sizeY) + offsetY);
 
                         var newLastEnd = lastEnd;
 

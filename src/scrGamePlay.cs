@@ -792,9 +792,8 @@ public class scrGamePlay : MonoBehaviour
 			if (timerRound < 0) {
 				Shuffle.ShuffleList<dataCard> (GameCardsEnemy);
 				Shuffle.ShuffleList<dataCard> (GameCards);
-				// Every turn change lifts the player's repeat-card penalty for the rest of the
-				// battle.
-				noMinusDubl = true;
+				// Every turn change ends the player's GoldSym_2 lift of the repeat-card penalty.
+				noMinusDubl = false;
 				RoundText.SetActive (false);
 				isPlayerRound = !isPlayerRound;
 				// The round number grows only when play returns to the player, so one round is a
@@ -1104,10 +1103,10 @@ public class scrGamePlay : MonoBehaviour
 							par_4 = 80;
 							par_5 = 100;
 						}
-						// A win allows two paying boxes and a loss one. Once sumPrize passes that
+						// A win allows two paying boxes and a loss one. Once sumPrize reaches that
 						// limit, further boxes open empty. sumPrize counts every box opened, and
 						// the finish button appears at 3.
-						if (sumPrize > ((hipPlayer == 300*PlayerChar.level) ? 2 : 1) && NumQuest != 0 && NumQuest != 1) {
+						if (sumPrize >= ((hipPlayer == 300*PlayerChar.level) ? 2 : 1) && NumQuest != 0 && NumQuest != 1) {
 							icoPrize.sprite = CloseBook;
 							imgLootBox_1.sprite = CloseBook;
 							textPrize.text = langM.GetText("empty");
@@ -1238,7 +1237,7 @@ public class scrGamePlay : MonoBehaviour
 							par_4 = 80;
 							par_5 = 100;
 						}
-						if (sumPrize > ((hipPlayer == 300*PlayerChar.level) ? 2 : 1)&& NumQuest != 0 && NumQuest != 1) {
+						if (sumPrize >= ((hipPlayer == 300*PlayerChar.level) ? 2 : 1)&& NumQuest != 0 && NumQuest != 1) {
 							icoPrize.sprite = CloseBook;
 							imgLootBox_2.sprite = CloseBook;
 							textPrize.text = langM.GetText("empty");
@@ -1361,7 +1360,7 @@ public class scrGamePlay : MonoBehaviour
 							par_4 = 80;
 							par_5 = 100;
 						}
-						if (sumPrize > ((hipPlayer == 300*PlayerChar.level) ? 2 : 1)&& NumQuest != 0 && NumQuest != 1) {
+						if (sumPrize >= ((hipPlayer == 300*PlayerChar.level) ? 2 : 1)&& NumQuest != 0 && NumQuest != 1) {
 							icoPrize.sprite = CloseBook;
 							imgLootBox_3.sprite = CloseBook;
 							textPrize.text = langM.GetText("empty");
@@ -1643,7 +1642,7 @@ if (isFailBot == true)
 			if (goCard.name == "GoldSym_3") {
 				UpHipeGoldBot = 1.05f;
 			}
-		} 
+		} else
 		if (sumCardYaboy >= 8 && noMinusDublBot == false) {
 			Debug.Log ("-20");
 			EnemyUpAnim (-20);

@@ -312,9 +312,12 @@ public class GameTests
 		scrGamePlay gp = Open (1, Enumerable.Repeat ("BronzeSym_1", 10).ToArray ());
 		Assert.Equal (new [] { "+13", "+8", "+5", "0", "-2", "-5", "-10", "-20" }, Play (gp, 8));
 		Assert.Equal (37, gp.hipBot);
+		gp.GameKolodaEnemy = Enumerable.Repeat ("SilverSym_5", 10).ToList ();
+		float player = gp.hipPlayer;
 		s.Run (80, () => !gp.isPlayerRound);
 		s.Run (80, () => gp.isPlayerRound);
-		Assert.Equal (new [] { "+13", "+13", "+13" }, Play (gp, 3));
+		Assert.Equal (player, gp.hipPlayer);
+		Assert.Equal (new [] { "-20", "-20", "-20" }, Play (gp, 3));
 
 		gp = Open (1, new [] { "GoldSym_2" }.Concat (Enumerable.Repeat ("BronzeSym_1", 9)).ToArray ());
 		Assert.Equal (new [] { "", "+13", "+13", "+13", "+13", "+13" }, Play (gp, 6));
@@ -420,7 +423,7 @@ public class GameTests
 		}
 		Assert.Equal (new [] { "Баксы x100", "Билеты x5", "пусто", "Билеты x5", "Деньги x500", "-" }, prizes.Take (6));
 		Assert.DoesNotContain ("-", prizes.Skip (6).Take (2));
-		Assert.Equal ("-", prizes [8]);
+		Assert.Equal ("пусто", prizes [8]);
 		Assert.Equal (200 + 500 + 300, s.Manager.dbGame.money);
 	}
 

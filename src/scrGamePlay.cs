@@ -13,7 +13,7 @@ public class scrGamePlay : MonoBehaviour
 	public GameObject rubashkaCardBox = null;
 	public bool isPlayerRound = true;
 	public Color colorPlayer, colorEnemy;
-	private bool isLost = true;
+	private bool isBeforeFirstCard = true;
 	private float timerRound = 30;
 	public dataChars PlayerChar = null;
 	public dataChars EnemyChar = null;
@@ -27,7 +27,7 @@ public class scrGamePlay : MonoBehaviour
 	public GameObject[] CardsFigure = null;
 	public string LastPoint;
 	public int numPoint = 0;
-	private bool isWin = false, isReady = false;
+	private bool isCardDone = false, isReady = false;
 	public GameObject PointDraw = null;
 	public Text textTimerRound;
 	public GameObject[] openAnimCards;
@@ -197,10 +197,10 @@ public class scrGamePlay : MonoBehaviour
 		isFleeGame = false;
 		LinePoint.gameObject.SetActive(false);
 		PointDraw.SetActive(false);
-		List<Vector2> p_0 = new List<Vector2>();
-		p_0.Add(new Vector2 (0, 0));
-		p_0.Add(new Vector2 (0, 0));
-		LinePoint.Points = p_0.ToArray();
+		List<Vector2> points = new List<Vector2>();
+		points.Add(Vector2.zero);
+		points.Add(Vector2.zero);
+		LinePoint.Points = points.ToArray();
 		noMinusDublBot = false;
 		UpHipeGoldBot = 1;
 		UpHipeGold = 1;
@@ -215,7 +215,7 @@ public class scrGamePlay : MonoBehaviour
 		hipPlayer = 0;
 		hipBot = 0;
 		isEndGame = false;
-		isLost = true;
+		isBeforeFirstCard = true;
 		sumPrize = 0;
 		sumCardYaboy = 0;
 		foreach (dataChars cP in mGame.dbGame.charInGame) {
@@ -238,16 +238,16 @@ public class scrGamePlay : MonoBehaviour
 		}
 		if (NumQuest == 0) {
 			fleegames.SetActive(false);
-			int ieB = 0;
+			int numCards = 0;
 			Shuffle.ShuffleList (GameKoloda);
 			GameCards.Clear ();
 			foreach (string nameC in GameKoloda) {
 				foreach (dataCard baseC in mGame.BaseCard) {
 					// A hand holds at most 10 cards. A deck name matching several base cards adds
 					// each of them.
-					if (baseC.Name == nameC && ieB<10) {
+					if (baseC.Name == nameC && numCards<10) {
 						GameCards.Add (baseC);
-						ieB++;
+						numCards++;
 					}
 				}
 			}
@@ -258,27 +258,27 @@ public class scrGamePlay : MonoBehaviour
 			isLeson = false;
 			fleegames.SetActive(false);
 			fleegames.SetActive(true);
-			int ieB = 0;
+			int numCards = 0;
 			Shuffle.ShuffleList (GameKoloda);
 			GameCards.Clear ();
 			foreach (string nameC in GameKoloda) {
 				foreach (dataCard baseC in mGame.BaseCard) {
-					if (baseC.Name == nameC && ieB<10) {
+					if (baseC.Name == nameC && numCards<10) {
 						GameCards.Add (baseC);
-						ieB++;
+						numCards++;
 					}
 				}
 			}
 		}
 		NumRound = 1;
-		int ie = 0;
+		int numCardsEnemy = 0;
 		Shuffle.ShuffleList (GameKolodaEnemy);
 		GameCardsEnemy.Clear ();
 		foreach (string nameC in GameKolodaEnemy) {
 			foreach (dataCard baseC in mGame.BaseCard) {
-				if (baseC.Name == nameC && ie<10) {
+				if (baseC.Name == nameC && numCardsEnemy<10) {
 					GameCardsEnemy.Add (baseC);
-					ie++;
+					numCardsEnemy++;
 				}
 			}
 		}
@@ -400,34 +400,34 @@ public class scrGamePlay : MonoBehaviour
 				PointDraw.transform.position = goS.transform.Find (LastPoint + "0").transform.position;
 			}
 		}
-		List<Vector2> p_1 = new List<Vector2>();
-		p_1.Add(PointDraw.transform.position);
-		p_1.Add(PointDraw.transform.position);
-		LinePoint.Points = p_1.ToArray();
+		List<Vector2> points = new List<Vector2>();
+		points.Add(PointDraw.transform.position);
+		points.Add(PointDraw.transform.position);
+		LinePoint.Points = points.ToArray();
 
 		NexCard++;
 		// Running past the end of the current side's hand rebuilds both hands from their decks and
 		// redeals the row.
 		if (NexCard > ((isPlayerRound) ? GameCards.Count : GameCardsEnemy.Count) - 1) {
-			int ieB = 0;
+			int numCards = 0;
 			Shuffle.ShuffleList (GameKoloda);
 			GameCards.Clear ();
 			foreach (string nameC in GameKoloda) {
 				foreach (dataCard baseC in mGame.BaseCard) {
-					if (baseC.Name == nameC && ieB<10) {
+					if (baseC.Name == nameC && numCards<10) {
 						GameCards.Add (baseC);
-						ieB++;
+						numCards++;
 					}
 				}
 			}
-			int iek = 0;
+			int numCardsEnemy = 0;
 			Shuffle.ShuffleList (GameKolodaEnemy);
 			GameCardsEnemy.Clear ();
 			foreach (string nameC in GameKolodaEnemy) {
 				foreach (dataCard baseC in mGame.BaseCard) {
-					if (baseC.Name == nameC && iek<10) {
+					if (baseC.Name == nameC && numCardsEnemy<10) {
 						GameCardsEnemy.Add (baseC);
-						iek++;
+						numCardsEnemy++;
 					}
 				}
 			}
@@ -440,8 +440,8 @@ public class scrGamePlay : MonoBehaviour
 		boxCards.RemoveAt (0);
 		SpasingUpdate ();
 			numPoint = 0;
-			isWin = false;
-			isLost = false;
+			isCardDone = false;
+			isBeforeFirstCard = false;
 			NextPointBot = PointDraw.transform.position;
 			numNextPointBot = 0;
 		if (isPlayerRound) {
@@ -778,7 +778,7 @@ public class scrGamePlay : MonoBehaviour
 			LineHipePlayer.fillAmount = hipPlayer / (300f*PlayerChar.level);
 			LineHipeBot.fillAmount = hipBot / (300f*PlayerChar.level);
 		}
-		if (isLost == false && isEndGame == false) {
+		if (isBeforeFirstCard == false && isEndGame == false) {
 
 			// The enemy's turn runs down twice as fast as the player's, so a 30-second enemy turn
 			// lasts about 15 real seconds.
@@ -822,25 +822,25 @@ public class scrGamePlay : MonoBehaviour
 					{timerRound = 30;}
 				}
 				isFailBot = false;
-				int ieB = 0;
+				int numCards = 0;
 				Shuffle.ShuffleList (GameKoloda);
 				GameCards.Clear ();
 				foreach (string nameC in GameKoloda) {
 					foreach (dataCard baseC in mGame.BaseCard) {
-						if (baseC.Name == nameC && ieB<10) {
+						if (baseC.Name == nameC && numCards<10) {
 							GameCards.Add (baseC);
-							ieB++;
+							numCards++;
 						}
 					}
 				}
-				int iek = 0;
+				int numCardsEnemy = 0;
 				Shuffle.ShuffleList (GameKolodaEnemy);
 				GameCardsEnemy.Clear ();
 				foreach (string nameC in GameKolodaEnemy) {
 					foreach (dataCard baseC in mGame.BaseCard) {
-						if (baseC.Name == nameC && iek<10) {
+						if (baseC.Name == nameC && numCardsEnemy<10) {
 							GameCardsEnemy.Add (baseC);
-							iek++;
+							numCardsEnemy++;
 						}
 					}
 				}
@@ -848,14 +848,14 @@ public class scrGamePlay : MonoBehaviour
 				NexCard = 0;
 				// Marks the trace in progress as finished so a held drag can't continue into the
 				// next turn's card.
-				isWin = true;
+				isCardDone = true;
 				isReady = false;
 				_ClearCardToBox ();
 				newCard ();
 			}
 			textTimerRound.text = Mathf.Ceil (timerRound).ToString ("00");
 		}
-		if (Input.GetMouseButtonDown (0) && isWin == false && Time.timeScale == 1) {
+		if (Input.GetMouseButtonDown (0) && isCardDone == false && Time.timeScale == 1) {
 			// A trace is armed only by a fresh press while the game runs unpaused, so a drag
 			// carried over from a finished card or a closed popup doesn't count.
 			isReady = true;
@@ -867,10 +867,10 @@ public class scrGamePlay : MonoBehaviour
 			gr.Raycast (ped, results);
 			if (results.Count > 0 ) {
 				if (isPlayerRound && isEndGame == false && Time.timeScale == 1) {
-					if (isReady && isWin == false) {
-						List<Vector2> p_3 = new List<Vector2>(LinePoint.Points);
-						p_3.Add (PointDraw.transform.position);
-						LinePoint.Points = p_3.ToArray();
+					if (isReady && isCardDone == false) {
+						List<Vector2> points = new List<Vector2>(LinePoint.Points);
+						points.Add (PointDraw.transform.position);
+						LinePoint.Points = points.ToArray();
 						// Dividing local scale by lossy scale cancels the parents' scaling, so the
 						// screen-space positions added as line points land where the cursor is.
 						LinePoint.gameObject.transform.localScale = new Vector3 (LinePoint.gameObject.transform.localScale.x / LinePoint.gameObject.transform.lossyScale.x,LinePoint.gameObject.transform.localScale.y / LinePoint.gameObject.transform.lossyScale.y, LinePoint.gameObject.transform.localScale.z / LinePoint.gameObject.transform.lossyScale.z);
@@ -1030,7 +1030,7 @@ public class scrGamePlay : MonoBehaviour
 								}
 
 
-								isWin = true;
+								isCardDone = true;
 								isReady = false;
 
 								newCard ();
@@ -1044,7 +1044,7 @@ public class scrGamePlay : MonoBehaviour
 							CardLine = "";
 							PlayerUpAnim (-5);
 							upHipPlayer.SetActive (true);
-							isWin = true;
+							isCardDone = true;
 							isReady = false;
 							newCard ();
 						}
@@ -1084,24 +1084,24 @@ public class scrGamePlay : MonoBehaviour
 						if (imgLootBox_1.sprite != OpenBook) {
 							return;
 						}
-						int par_1 = 50;
-						int par_2 = 65;
-						int par_3 = 75;
-						int par_4 = 90;
-						int par_5 = 100;
+						int maxBronzeCard = 50;
+						int maxSilverCard = 65;
+						int maxGoldCard = 75;
+						int maxMoney = 90;
+						int maxTiket = 100;
 						if (TiketUpGold) {
-							par_1= 1;
-							par_2 = 2;
-							par_3 = 3;
-							par_4 = 4;
-							par_5 = 100;
+							maxBronzeCard= 1;
+							maxSilverCard = 2;
+							maxGoldCard = 3;
+							maxMoney = 4;
+							maxTiket = 100;
 						}
 						if (LigeGold) {
-							par_1= 1;
-							par_2 = 25;
-							par_3 = 50;
-							par_4 = 80;
-							par_5 = 100;
+							maxBronzeCard= 1;
+							maxSilverCard = 25;
+							maxGoldCard = 50;
+							maxMoney = 80;
+							maxTiket = 100;
 						}
 						// A win allows two paying boxes and a loss one. Once sumPrize reaches that
 						// limit, further boxes open empty. sumPrize counts every box opened, and
@@ -1152,7 +1152,7 @@ public class scrGamePlay : MonoBehaviour
 							// shifts it to about 96% tickets. LigeGold gives 1% bronze, 24%
 							// silver, 25% gold, 30% the 100 bonus and 20% tickets.
 							float chansevar = UnityEngine.Random.Range (0f, 100f);
-							if (chansevar < par_1) {
+							if (chansevar < maxBronzeCard) {
 								icoPrize.sprite = icoBronzeCard;
 								imgLootBox_1.sprite = icoBronzeCard;
 								textPrize.text = langM.GetText("contains a random Bronze Card");
@@ -1160,50 +1160,50 @@ public class scrGamePlay : MonoBehaviour
 								// the wanted tier. BaseCard must hold at least one card of that
 								// tier for the loop to finish.
 								for (int i = 0; i < 1; ) {
-									int numRraz = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
-									if (mGame.BaseCard[numRraz].Mast == CardMast.Bronze) {
-										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRraz].Name);
+									int numRandomCard = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
+									if (mGame.BaseCard[numRandomCard].Mast == CardMast.Bronze) {
+										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRandomCard].Name);
 										icoFiguraPrize.gameObject.SetActive (false);
 										imgCard_1.gameObject.SetActive (false);
 										i++;
 									}
 								}
 							}else
-							if (chansevar < par_2) {
+							if (chansevar < maxSilverCard) {
 								icoPrize.sprite = icoSilverCard;
 								imgLootBox_1.sprite = icoSilverCard;
 								textPrize.text = langM.GetText("contains a random Silver Card");
 								for (int i = 0; i < 1; ) {
-									int numRraz = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
-									if (mGame.BaseCard[numRraz].Mast == CardMast.Silver) {
-										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRraz].Name);
+									int numRandomCard = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
+									if (mGame.BaseCard[numRandomCard].Mast == CardMast.Silver) {
+										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRandomCard].Name);
 										icoFiguraPrize.gameObject.SetActive (false);
 										imgCard_1.gameObject.SetActive (false);
 										i++;
 									}
 								}
 							}else
-							if (chansevar < par_3) {
+							if (chansevar < maxGoldCard) {
 								icoPrize.sprite = icoGoldCard;
 								imgLootBox_1.sprite = icoGoldCard;
 								textPrize.text = langM.GetText("contains a random Gold Card");
 								for (int i = 0; i < 1; ) {
-									int numRraz = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
-									if (mGame.BaseCard[numRraz].Mast == CardMast.Gold) {
-										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRraz].Name);
+									int numRandomCard = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
+									if (mGame.BaseCard[numRandomCard].Mast == CardMast.Gold) {
+										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRandomCard].Name);
 										icoFiguraPrize.gameObject.SetActive (false);
 										imgCard_1.gameObject.SetActive (false);
 										i++;
 									}
 								}
 							}else
-							if (chansevar < par_4) {
+							if (chansevar < maxMoney) {
 								icoPrize.sprite = icoMoney;
 								imgLootBox_1.sprite = icoMoney;
 								textPrize.text = langM.GetText("Backs x100"); 
 								mGame.dbGame.tiket+=100;
 							}else
-							if (chansevar < par_5) {
+							if (chansevar < maxTiket) {
 								icoPrize.sprite = icoTiket;
 								imgLootBox_1.sprite = icoTiket;
 								textPrize.text = langM.GetText("Tikets x5");
@@ -1218,24 +1218,24 @@ public class scrGamePlay : MonoBehaviour
 						if (imgLootBox_2.sprite != OpenBook) {
 							return;
 						}
-						int par_1 = 50;
-						int par_2 = 65;
-						int par_3 = 75;
-						int par_4 = 90;
-						int par_5 = 100;
+						int maxBronzeCard = 50;
+						int maxSilverCard = 65;
+						int maxGoldCard = 75;
+						int maxMoney = 90;
+						int maxTiket = 100;
 						if (TiketUpGold) {
-							par_1= 1;
-							par_2 = 2;
-							par_3 = 3;
-							par_4 = 4;
-							par_5 = 100;
+							maxBronzeCard= 1;
+							maxSilverCard = 2;
+							maxGoldCard = 3;
+							maxMoney = 4;
+							maxTiket = 100;
 						}
 						if (LigeGold) {
-							par_1= 1;
-							par_2 = 25;
-							par_3 = 50;
-							par_4 = 80;
-							par_5 = 100;
+							maxBronzeCard= 1;
+							maxSilverCard = 25;
+							maxGoldCard = 50;
+							maxMoney = 80;
+							maxTiket = 100;
 						}
 						if (sumPrize >= ((hipPlayer == 300*PlayerChar.level) ? 2 : 1)&& NumQuest != 0 && NumQuest != 1) {
 							icoPrize.sprite = CloseBook;
@@ -1278,55 +1278,55 @@ public class scrGamePlay : MonoBehaviour
 							icoFiguraPrize.gameObject.SetActive (false);
 							imgCard_2.gameObject.SetActive (false);
 							float chansevar = UnityEngine.Random.Range (0f, 100f);
-							if (chansevar < par_1) {
+							if (chansevar < maxBronzeCard) {
 								icoPrize.sprite = icoBronzeCard;
 								imgLootBox_2.sprite = icoBronzeCard;
 								textPrize.text = langM.GetText("contains a random Bronze Card");
 								for (int i = 0; i < 1; ) {
-									int numRraz = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
-									if (mGame.BaseCard[numRraz].Mast == CardMast.Bronze) {
-										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRraz].Name);
+									int numRandomCard = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
+									if (mGame.BaseCard[numRandomCard].Mast == CardMast.Bronze) {
+										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRandomCard].Name);
 										icoFiguraPrize.gameObject.SetActive (false);
 										imgCard_2.gameObject.SetActive (false);
 										i++;
 									}
 								}
 							}else
-							if (chansevar < par_2) {
+							if (chansevar < maxSilverCard) {
 								icoPrize.sprite = icoSilverCard;
 								imgLootBox_2.sprite = icoSilverCard;
 								textPrize.text = langM.GetText("contains a random Silver Card");
 								for (int i = 0; i < 1; ) {
-									int numRraz = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
-									if (mGame.BaseCard[numRraz].Mast == CardMast.Silver) {
-										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRraz].Name);
+									int numRandomCard = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
+									if (mGame.BaseCard[numRandomCard].Mast == CardMast.Silver) {
+										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRandomCard].Name);
 										icoFiguraPrize.gameObject.SetActive (false);
 										imgCard_2.gameObject.SetActive (false);
 										i++;
 									}
 								}
 							}else
-							if (chansevar < par_3) {
+							if (chansevar < maxGoldCard) {
 								icoPrize.sprite = icoGoldCard;
 								imgLootBox_2.sprite = icoGoldCard;
 								textPrize.text = langM.GetText("contains a random Gold Card");
 								for (int i = 0; i < 1; ) {
-									int numRraz = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
-									if (mGame.BaseCard[numRraz].Mast == CardMast.Gold) {
-										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRraz].Name);
+									int numRandomCard = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
+									if (mGame.BaseCard[numRandomCard].Mast == CardMast.Gold) {
+										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRandomCard].Name);
 										icoFiguraPrize.gameObject.SetActive (false);
 										imgCard_2.gameObject.SetActive (false);
 										i++;
 									}
 								}
 							}else
-							if (chansevar < par_4) {
+							if (chansevar < maxMoney) {
 								icoPrize.sprite = icoMoney;
 								imgLootBox_2.sprite = icoMoney;
 								textPrize.text = langM.GetText("Backs x100");
 								mGame.dbGame.tiket+=100;
 							}else
-							if (chansevar < par_5) {
+							if (chansevar < maxTiket) {
 								icoPrize.sprite = icoTiket;
 								imgLootBox_2.sprite = icoTiket;
 								textPrize.text = langM.GetText("Tikets x5");
@@ -1341,24 +1341,24 @@ public class scrGamePlay : MonoBehaviour
 						if (imgLootBox_3.sprite != OpenBook) {
 							return;
 						}
-						int par_1 = 50;
-						int par_2 = 65;
-						int par_3 = 75;
-						int par_4 = 90;
-						int par_5 = 100;
+						int maxBronzeCard = 50;
+						int maxSilverCard = 65;
+						int maxGoldCard = 75;
+						int maxMoney = 90;
+						int maxTiket = 100;
 						if (TiketUpGold) {
-							par_1= 1;
-							par_2 = 2;
-							par_3 = 3;
-							par_4 = 4;
-							par_5 = 100;
+							maxBronzeCard= 1;
+							maxSilverCard = 2;
+							maxGoldCard = 3;
+							maxMoney = 4;
+							maxTiket = 100;
 						}
 						if (LigeGold) {
-							par_1= 1;
-							par_2 = 25;
-							par_3 = 50;
-							par_4 = 80;
-							par_5 = 100;
+							maxBronzeCard= 1;
+							maxSilverCard = 25;
+							maxGoldCard = 50;
+							maxMoney = 80;
+							maxTiket = 100;
 						}
 						if (sumPrize >= ((hipPlayer == 300*PlayerChar.level) ? 2 : 1)&& NumQuest != 0 && NumQuest != 1) {
 							icoPrize.sprite = CloseBook;
@@ -1400,55 +1400,55 @@ public class scrGamePlay : MonoBehaviour
 							icoFiguraPrize.gameObject.SetActive (false);
 							imgCard_3.gameObject.SetActive (false);
 							float chansevar = UnityEngine.Random.Range (0f, 100f);
-							if (chansevar < par_1) {
+							if (chansevar < maxBronzeCard) {
 								icoPrize.sprite = icoBronzeCard;
 								imgLootBox_3.sprite = icoBronzeCard;
 								textPrize.text = langM.GetText("contains a random Bronze Card");
 								for (int i = 0; i < 1; ) {
-									int numRraz = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
-									if (mGame.BaseCard[numRraz].Mast == CardMast.Bronze) {
-										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRraz].Name);
+									int numRandomCard = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
+									if (mGame.BaseCard[numRandomCard].Mast == CardMast.Bronze) {
+										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRandomCard].Name);
 										icoFiguraPrize.gameObject.SetActive (false);
 										imgCard_3.gameObject.SetActive (false);
 										i++;
 									}
 								}
 							}else
-							if (chansevar < par_2) {
+							if (chansevar < maxSilverCard) {
 								icoPrize.sprite = icoSilverCard;
 								imgLootBox_3.sprite = icoSilverCard;
 								textPrize.text = langM.GetText("contains a random Silver Card");
 								for (int i = 0; i < 1; ) {
-									int numRraz = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
-									if (mGame.BaseCard[numRraz].Mast == CardMast.Silver) {
-										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRraz].Name);
+									int numRandomCard = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
+									if (mGame.BaseCard[numRandomCard].Mast == CardMast.Silver) {
+										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRandomCard].Name);
 										icoFiguraPrize.gameObject.SetActive (false);
 										imgCard_3.gameObject.SetActive (false);
 										i++;
 									}
 								}
 							}else
-							if (chansevar < par_3) {
+							if (chansevar < maxGoldCard) {
 								icoPrize.sprite = icoGoldCard;
 								imgLootBox_3.sprite = icoGoldCard;
 								textPrize.text = langM.GetText("contains a random Gold Card");
 								for (int i = 0; i < 1; ) {
-									int numRraz = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
-									if (mGame.BaseCard[numRraz].Mast == CardMast.Gold) {
-										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRraz].Name);
+									int numRandomCard = UnityEngine.Random.Range (0, mGame.BaseCard.Count);
+									if (mGame.BaseCard[numRandomCard].Mast == CardMast.Gold) {
+										mGame.dbGame.DeckCards.Add (mGame.BaseCard[numRandomCard].Name);
 										icoFiguraPrize.gameObject.SetActive (false);
 										imgCard_3.gameObject.SetActive (false);
 										i++;
 									}
 								}
 							}else
-							if (chansevar < par_4) {
+							if (chansevar < maxMoney) {
 								icoPrize.sprite = icoMoney;
 								imgLootBox_3.sprite = icoMoney;
 								textPrize.text = langM.GetText("Backs x100");
 								mGame.dbGame.tiket+=100;
 							}else
-							if (chansevar < par_5) {
+							if (chansevar < maxTiket) {
 								icoPrize.sprite = icoTiket;
 								imgLootBox_3.sprite = icoTiket;
 								textPrize.text = langM.GetText("Tikets x5");
@@ -1482,9 +1482,9 @@ public class scrGamePlay : MonoBehaviour
 			// The bot's marker moves toward its target at 1000 units per second and draws the line
 			// as it goes. It picks the next point only after getting within 1 unit.
 			if ((NextPointBot - PointDraw.transform.position).magnitude > 1) {
-				List<Vector2> p_4 = new List<Vector2>(LinePoint.Points);
-				p_4.Add (PointDraw.transform.position);
-				LinePoint.Points = p_4.ToArray();
+				List<Vector2> points = new List<Vector2>(LinePoint.Points);
+				points.Add (PointDraw.transform.position);
+				LinePoint.Points = points.ToArray();
 				LinePoint.gameObject.transform.localScale = new Vector3 (LinePoint.gameObject.transform.localScale.x / LinePoint.gameObject.transform.lossyScale.x,LinePoint.gameObject.transform.localScale.y / LinePoint.gameObject.transform.lossyScale.y, LinePoint.gameObject.transform.localScale.z / LinePoint.gameObject.transform.lossyScale.z);
 				PointDraw.transform.position = Vector3.MoveTowards (PointDraw.transform.position, NextPointBot, 1000 * Time.deltaTime);
 			} else {
@@ -1541,7 +1541,7 @@ if (isFailBot == true)
 						if (isFailBot == false) {
 							UpHipePlayers ();
 						}
-						isWin = true;
+						isCardDone = true;
 						isReady = false;
 						nexCardFlesh = false;
 							if (isFailBot == false) {

@@ -141,7 +141,7 @@ public class scrQuestPlashka : MonoBehaviour {
 			icoMoney.sprite = ico_money_on;
 			// Completed missions show half the reward, rounded down by integer division, so 101
 			// becomes 50.
-			moneyUp.text = ((int)(money/2)).ToString ();
+			moneyUp.text = (money/2).ToString ();
 			moneyUp.color = Color.yellow;
 			levelMission.text = level.ToString ();
 			levelMission.color = Color.white;

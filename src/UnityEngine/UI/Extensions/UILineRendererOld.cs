@@ -41,10 +41,10 @@ namespace UnityEngine.UI.Extensions
         private static readonly Vector2 UV_BOTTOM_RIGHT = new Vector2(1, 1);
 
         /// How far should the join miter extend.
-        private const float MIN_MITER_JOIN = 15 * Mathf.PI / 180;
+        private const float MIN_MITER_JOIN = 15 * Mathf.Deg2Rad;
 
         /// How far should the bevel nice extend.
-        private const float MIN_BEVEL_NICE_JOIN = 30 * Mathf.PI / 180;
+        private const float MIN_BEVEL_NICE_JOIN = 30 * Mathf.Deg2Rad;
 
         /// <summary>
         /// The UI LineRenderer is a very simple Line Drawer that Unity uGUI Framework. 
@@ -299,8 +299,8 @@ namespace UnityEngine.UI.Extensions
                             }
                         }
 
-                        UIVertex[] triangle = { segments[i][2], segments[i][3], segments[i + 1][0], segments[i + 1][1] };
-                        vh.AddUIVertexQuad(triangle);
+                        UIVertex[] quad = { segments[i][2], segments[i][3], segments[i + 1][0], segments[i + 1][1] };
+                        vh.AddUIVertexQuad(quad);
 
                     }
 
@@ -383,16 +383,16 @@ namespace UnityEngine.UI.Extensions
         /// </summary>
         private UIVertex[] CreateTriangle(Vector2[] vertices, Vector2[] uvs)
         {
-            var quad = new UIVertex[3];
+            var triangle = new UIVertex[3];
             for (var i = 0; i < vertices.Length; i++)
             {
                 var vert = UIVertex.simpleVert;
                 vert.color = color;
                 vert.position = vertices[i];
                 vert.uv0 = uvs[i];
-                quad[i] = vert;
+                triangle[i] = vert;
             }
-            return quad;
+            return triangle;
         }
 
         /// <summary>
